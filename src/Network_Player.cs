@@ -1,0 +1,69 @@
+using UnityEngine;
+using UnityEngine.Networking;
+
+public class Network_Player : NetworkBehaviour {
+
+    [SyncVar] public int EndlessScore;
+
+    public int scorePlayer1;
+    public int scorePlayer2;
+    public GameObject PlayerCam;
+    public GameObject NUI;
+	// Use this for initialization
+	void Start () {
+		
+        // Find returns null when nothing matches, and that compares as false. So the first player
+        // to start takes "Net_Player" and any later one takes "Net_Player_2".
+        if (GameObject.Find("Net_Player") == false)
+        {
+            this.gameObject.name = "Net_Player";
+        }
+        else
+        {
+            this.gameObject.name = "Net_Player_2";
+        }
+    }
+	
+	[ClientRpc]
+	public void RpcScore()
+    {
+        CmdScore(false);
+    }
+
+
+    /// <summary>
+    /// Commands run on the server, so EndlessScore comes from the Player on the server's main
+    /// camera and then syncs to clients.
+    /// </summary>
+    [Command]
+    public void CmdScore(bool p)
+    {
+        EndlessScore = Camera.main.GetComponent<Player>().EndlessCount;
+
+    }
+    // Update is called once per frame
+    void Update () {
+
+        // Only the owning client sends the command. CmdScore never reads its bool argument.
+        if (isLocalPlayer)
+        {
+            if (this.gameObject.name == "Net_Player")
+            {
+                CmdScore(false);
+            }
+            else
+            {
+                CmdScore(true);
+            }
+        }
+
+        if (isServer)
+        {
+            
+            RpcScore();
+        }
+
+
+
+    }
+}
