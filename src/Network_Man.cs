@@ -27,12 +27,18 @@ public class Network_Man : NetworkBehaviour {
         // Looked up by name each frame until found, so the scene object names must match exactly.
         if(Player1 == null)
         {
-            Player1 = GameObject.Find("NetworkPlayer_1");
+            Player1 = GameObject.Find("Net_Player");
         }
 
         if (Player2 == null)
         {
-            Player2 = GameObject.Find("NetworkPlayer_2");
+            Player2 = GameObject.Find("Net_Player_2");
+        }
+
+        if (isServer)
+        {
+            if (Player1 != null) { EndlessPoints_Player1 = Player1.GetComponent<Network_Player>().EndlessScore; }
+            if (Player2 != null) { EndlessPoints_Player2 = Player2.GetComponent<Network_Player>().EndlessScore; }
         }
 
         EnemyPoints_label.text = "p1 " + EndlessPoints_Player1.ToString() + " vs p2 " + EndlessPoints_Player2.ToString();
