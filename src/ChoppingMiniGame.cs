@@ -62,7 +62,7 @@ public class ChoppingMiniGame : MonoBehaviour {
         }
         else
         {
-            Countdown_Label.text = countdown.ToString("F1") + "0";
+            Countdown_Label.text = countdown.ToString("F1");
         }
 
         // Maps cutspeed 1..21 onto fill 0..1; for example, a cutspeed of 11 fills half.
@@ -71,11 +71,15 @@ public class ChoppingMiniGame : MonoBehaviour {
         //Change Cam Pos
         ChangeCamPos();
 
-        Controller();
         if (start)
         {
             CountDown_();
         }
+	}
+
+	// Button presses are polled once a frame, as a physics step may run zero or several times in one.
+	void Update () {
+        Controller();
 	}
     public void CountDown_()
     {

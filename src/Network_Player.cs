@@ -27,33 +27,36 @@ public class Network_Player : NetworkBehaviour {
 	[ClientRpc]
 	public void RpcScore()
     {
-        CmdScore(false);
+        if (isLocalPlayer)
+        {
+            CmdScore(Camera.main.GetComponent<Player>().EndlessCount);
+        }
     }
 
 
     /// <summary>
-    /// Commands run on the server, so EndlessScore comes from the Player on the server's main
-    /// camera and then syncs to clients.
+    /// Commands run on the server, so the owning client sends the EndlessCount of the Player on
+    /// its own main camera, and EndlessScore then syncs to clients.
     /// </summary>
     [Command]
-    public void CmdScore(bool p)
+    public void CmdScore(int score)
     {
-        EndlessScore = Camera.main.GetComponent<Player>().EndlessCount;
+        EndlessScore = score;
 
     }
     // Update is called once per frame
     void Update () {
 
-        // Only the owning client sends the command. CmdScore never reads its bool argument.
+        // Only the owning client sends the command.
         if (isLocalPlayer)
         {
             if (this.gameObject.name == "Net_Player")
             {
-                CmdScore(false);
+                CmdScore(Camera.main.GetComponent<Player>().EndlessCount);
             }
             else
             {
-                CmdScore(true);
+                CmdScore(Camera.main.GetComponent<Player>().EndlessCount);
             }
         }
 

@@ -247,6 +247,12 @@ public class Player : MonoBehaviour
 		else { SteakObj.GetComponent<Rigidbody>().isKinematic = false; }
 	}
 
+	void Update()
+	{
+		if (Input.GetButtonDown("Cancel"))
+		{ GameObject.Find("MiniGameManager").GetComponent<MiniGameManager>().Quit(); }
+	}
+
 	void FixedUpdate()
 	{
 		// StartScript owns the countdown; the game only starts, and spawns its single steak in
@@ -255,9 +261,6 @@ public class Player : MonoBehaviour
 		StartGame = GetComponent<StartScript>().StartGame;
 		if (StartGame == true && Spawned == false)
 		{ StartButton(1); Spawned = true; }
-
-		if (Input.GetButtonDown("Cancel"))
-		{ GameObject.Find("MiniGameManager").GetComponent<MiniGameManager>().Quit(); }
 
 		// Steak.Ground is static, so with more than one Steak instance the last collision callback
 		// from any of them wins.
@@ -329,7 +332,7 @@ public class Player : MonoBehaviour
 
 		//Text Label
 		if (Timer % 1 != 0) { Timer_Label.text = Timer.ToString("F2"); }
-		else { Timer_Label.text = Timer.ToString("F2") + "0"; }
+		else { Timer_Label.text = Timer.ToString("F2"); }
 		//
 		if (Mode == 0)
 		{

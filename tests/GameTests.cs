@@ -190,12 +190,15 @@ public class GameTests
     }
 
     [Fact]
-    public void NetworkLabelFollowsTheEndlessCount()
+    public void NetworkLabelShowsEachPlayersOwnEndlessCount()
     {
         Pick(1);
         Get<Player>("FryingMiniGame").EndlessCount = 2;
         Run("wait 2");
-        Assert.Equal("p1 2 vs p2 2", Label("NetworkScore"));
+        Assert.Equal("p1 2 vs p2 0", Label("NetworkScore"));
+        Get<Network_Player>("Net_Player_2").CmdScore(5);
+        Run("wait 1");
+        Assert.Equal("p1 2 vs p2 5", Label("NetworkScore"));
     }
 
     [Fact]
