@@ -56,14 +56,7 @@ public class ChoppingMiniGame : MonoBehaviour {
 
         TotalChops_label.text = Cuts.ToString();
 
-        if (countdown % 1 != 0)
-        {
-            Countdown_Label.text = countdown.ToString("F1");
-        }
-        else
-        {
-            Countdown_Label.text = countdown.ToString("F1");
-        }
+        Countdown_Label.text = countdown.ToString("F1");
 
         // Maps cutspeed 1..21 onto fill 0..1; for example, a cutspeed of 11 fills half.
         BubbleChopSpeedFill_Image.fillAmount = (cutspeed - 1) / 20; 

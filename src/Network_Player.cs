@@ -50,14 +50,7 @@ public class Network_Player : NetworkBehaviour {
         // Only the owning client sends the command.
         if (isLocalPlayer)
         {
-            if (this.gameObject.name == "Net_Player")
-            {
-                CmdScore(Camera.main.GetComponent<Player>().EndlessCount);
-            }
-            else
-            {
-                CmdScore(Camera.main.GetComponent<Player>().EndlessCount);
-            }
+            CmdScore(Camera.main.GetComponent<Player>().EndlessCount);
         }
 
         if (isServer)

@@ -331,8 +331,7 @@ public class Player : MonoBehaviour
 		AudioEffects();
 
 		//Text Label
-		if (Timer % 1 != 0) { Timer_Label.text = Timer.ToString("F2"); }
-		else { Timer_Label.text = Timer.ToString("F2"); }
+		Timer_Label.text = Timer.ToString("F2");
 		//
 		if (Mode == 0)
 		{
