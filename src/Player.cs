@@ -123,20 +123,6 @@ public class Player : MonoBehaviour
 
 	private void cookedMeat()
 	{
-		Color NewColor0 = SteakMats[0].color;
-		Color NewColor1 = SteakMats[1].color;
-		Color NewColor2 = SteakMats[2].color;
-		Color NewColor3 = SteakMats[3].color;
-		Color NewColor4 = SteakMats[4].color;
-		Color NewColor5 = SteakMats[5].color;
-
-		NewColor0 = new Color32(163,163,71,255);
-		NewColor1 = new Color32(163,163,71,255);
-		NewColor2 = new Color32(163,163,71,255);
-		NewColor3 = new Color32(163,163,71,255);
-		NewColor4 = new Color32(163,163,71,255);
-		NewColor5 = new Color32(163,163,71,255);
-
 		SteakMats[0].SetFloat("_OcclusionStrength", 0.0f);
 		SteakMats[1].SetFloat("_OcclusionStrength", 0.0f);
 		SteakMats[2].SetFloat("_OcclusionStrength", 0.0f);
@@ -151,30 +137,16 @@ public class Player : MonoBehaviour
 		SteakMats[4].mainTexture = CookedSteak_Texture;
 		SteakMats[5].mainTexture = CookedSteak_Texture;
 
-		SteakMats[0].color = NewColor0;
-		SteakMats[1].color = NewColor1;
-		SteakMats[2].color = NewColor2;
-		SteakMats[3].color = NewColor3;
-		SteakMats[4].color = NewColor4;
-		SteakMats[5].color = NewColor5;
+		SteakMats[0].color = new Color32(163,163,71,255);
+		SteakMats[1].color = new Color32(163,163,71,255);
+		SteakMats[2].color = new Color32(163,163,71,255);
+		SteakMats[3].color = new Color32(163,163,71,255);
+		SteakMats[4].color = new Color32(163,163,71,255);
+		SteakMats[5].color = new Color32(163,163,71,255);
 	}
 
 	private void ResetMeatMat()
 	{
-		Color NewColor0 = SteakMats[0].color;
-		Color NewColor1 = SteakMats[1].color;
-		Color NewColor2 = SteakMats[2].color;
-		Color NewColor3 = SteakMats[3].color;
-		Color NewColor4 = SteakMats[4].color;
-		Color NewColor5 = SteakMats[5].color;
-
-		NewColor0 = DefColor;
-		NewColor1 = DefColor;
-		NewColor2 = DefColor;
-		NewColor3 = DefColor;
-		NewColor4 = DefColor;
-		NewColor5 = DefColor;
-
 		SteakMats[0].SetFloat("_OcclusionStrength", 0.0f);
 		SteakMats[1].SetFloat("_OcclusionStrength", 0.0f);
 		SteakMats[2].SetFloat("_OcclusionStrength", 0.0f);
@@ -189,12 +161,12 @@ public class Player : MonoBehaviour
 		SteakMats[4].mainTexture = RawSteak_Texture;
 		SteakMats[5].mainTexture = RawSteak_Texture;
 
-		SteakMats[0].color = NewColor0;
-		SteakMats[1].color = NewColor1;
-		SteakMats[2].color = NewColor2;
-		SteakMats[3].color = NewColor3;
-		SteakMats[4].color = NewColor4;
-		SteakMats[5].color = NewColor5;
+		SteakMats[0].color = DefColor;
+		SteakMats[1].color = DefColor;
+		SteakMats[2].color = DefColor;
+		SteakMats[3].color = DefColor;
+		SteakMats[4].color = DefColor;
+		SteakMats[5].color = DefColor;
 	}
 
 	private void LimitGyro()
@@ -430,11 +402,9 @@ public class Player : MonoBehaviour
 
 	private void ParticleEffects()
 	{
-		ParticleSystem OilBubblesParticle_tem = OilBubblesParticle;
-		ParticleSystem.EmissionModule BubbleEmission = OilBubblesParticle_tem.emission;
+		ParticleSystem.EmissionModule BubbleEmission = OilBubblesParticle.emission;
 		if (OilTouch == true) { BubbleEmission.enabled = true; }
 		else { BubbleEmission.enabled = false; }
-		OilBubblesParticle = OilBubblesParticle_tem;
 	}
 
 	private void AudioEffects()

@@ -22,11 +22,9 @@ public class Steak : MonoBehaviour {
 
 	private void ParticleEffects()
 	{
-		ParticleSystem SteakSteam_tem = SteakSteam;
-		ParticleSystem.EmissionModule MeatSteamEmission = SteakSteam_tem.emission;
+		ParticleSystem.EmissionModule MeatSteamEmission = SteakSteam.emission;
 		if (GameObject.Find("FryingMiniGame").GetComponent<Player>().Finish == false) { MeatSteamEmission.enabled = true; }
 		else {  MeatSteamEmission.enabled = false; }
-		SteakSteam = SteakSteam_tem;
 	}
 
 	/// <summary>
