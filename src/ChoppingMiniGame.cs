@@ -152,7 +152,7 @@ public class ChoppingMiniGame : MonoBehaviour {
     {
         // The press animation plays even before start or after finish; only the cutting below is
         // gated.
-        bubblechopinfo.GetComponent<Animator>().Play("ButtonPress",-1,0);
+        bubblechopinfo.Play("ButtonPress",-1,0);
         if (start && !finish)
         {
             KnifeAnim.GetComponent<Animator>().Play("Cutting", -1, 0);

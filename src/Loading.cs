@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 public class Loading : MonoBehaviour {
 
-    string SceneF;
+    string SceneName;
 
     // Use this for initialization
     void Start () {
@@ -18,7 +18,7 @@ public class Loading : MonoBehaviour {
             // almost to the end first.
             if (GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime > 0.9f)
             {
-                SceneManager.LoadScene(SceneF);
+                SceneManager.LoadScene(SceneName);
             }
         }
 	}
@@ -26,7 +26,7 @@ public class Loading : MonoBehaviour {
     public void Load(string Scene)
     {
         GetComponent<Animator>().Play("Load");
-        SceneF = Scene;
+        SceneName = Scene;
     }
 
 

@@ -17,7 +17,7 @@ public class MiniGameManager : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        Gamef();
+        ShowGame();
 	}
     public void RestartGame()
     {
@@ -49,7 +49,7 @@ public class MiniGameManager : MonoBehaviour {
         }
         Player[Game].SetActive(true);
     }
-    void Gamef()
+    void ShowGame()
     {
         GetGameScene();
 
@@ -68,6 +68,6 @@ public class MiniGameManager : MonoBehaviour {
     {
         // Moves to the next index; GameScene and Player need an entry for it.
         Game++;
-        Gamef();
+        ShowGame();
     }
 }
